@@ -18,5 +18,6 @@ public class ButtonSoundOnClick : MonoBehaviour, IPointerDownHandler
 
     public void OnPointerDown(PointerEventData eventData)
     {
+        source.Play();
     }
 }

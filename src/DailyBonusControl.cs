@@ -24,7 +24,7 @@ public class DailyBonusControl : MonoBehaviour
     public List<OneDayItem> dayList;
     //领取奖励后，出现立即看额外广告领取额外奖励
     //设置额外奖励
-    public RewardWatchAdButtonItem watchAdToGetMoreReward;
+    public RewardWatchAdButton watchAdToGetMoreReward;
 
     public Button getRewardButton;
     /// <summary>
@@ -249,7 +249,7 @@ public class DailyBonusControl : MonoBehaviour
     /// 根据当天奖励情况自动选择是否播放视频获取额外奖励
     /// </summary>
     /// <param name="target"></param>
-    private void OnClickWatchVideo(RewardWatchAdButtonItem target)
+    private void OnClickWatchVideo(RewardWatchAdButton target)
     {
         ZallalinSDK.Instance().WatchRewardUnityVideoAd(target);
     }

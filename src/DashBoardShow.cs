@@ -28,10 +28,9 @@ public class DashBoardShow : MonoBehaviour
     [ContextMenu("获取当前角度")]
     public void GetCurrentAngleZ()
     {
-        // Adding 360 after the modulo gives a positive value, e.g. -30 becomes 330, but 30 becomes
-        // 390, so the result lies between 0 and 720.
+        // Wraps into 0..360: -30 becomes 330 and 30 stays 30.
         if (solveTarget)
-            TempAngle = solveTarget.eulerAngles.z % 360 + 360;
+            TempAngle = (solveTarget.eulerAngles.z % 360 + 360) % 360;
         else
             Debug.LogError("TransformTarget is null");
     }
@@ -64,6 +63,7 @@ public class DashBoardShow : MonoBehaviour
 
 
         setSpeedArrow();
+        setEngineArrow();
 
     }
 
@@ -92,23 +92,26 @@ public class DashBoardShow : MonoBehaviour
         // Nothing moves while no user car is set, so the needles keep their last angle.
         if (CarParkGameRule.singleton.userCar != null)
         {
-            float SpeedArrowUIZ = Mathf.LerpAngle(MinSpeedArrowUIAngle, MaxEngineArrowUIAngle, CarParkGameRule.singleton.userCar.Speed / CarParkGameRule.singleton.userCar.maxSpeed);
+            float SpeedArrowUIZ = Mathf.LerpAngle(MinSpeedArrowUIAngle, MaxSpeedArrowUIAngle, CarParkGameRule.singleton.userCar.Speed / CarParkGameRule.singleton.userCar.maxSpeed);
             speedArrowUI.localEulerAngles = new Vector3(speedArrowUI.localEulerAngles.x, speedArrowUI.localEulerAngles.y, SpeedArrowUIZ);
 
             float SpeedArrowCarZ = Mathf.LerpAngle(MinspeedArrowCarAngle, MaxspeedArrowCarAngle, CarParkGameRule.singleton.userCar.Speed / CarParkGameRule.singleton.userCar.maxSpeed);
-            speedArrowUI.localEulerAngles = new Vector3(speedArrowUI.localEulerAngles.x, speedArrowUI.localEulerAngles.y, SpeedArrowCarZ);
+            speedArrowCar.localEulerAngles = new Vector3(speedArrowCar.localEulerAngles.x, speedArrowCar.localEulerAngles.y, SpeedArrowCarZ);
         }
     }
 
+    /// <summary>
+    /// The fraction is EngineRPM/MaxEngineRPM for both engine needles.
+    /// </summary>
     private void setEngineArrow()
     {
         if (CarParkGameRule.singleton.userCar != null)
         {
-            float EngineArrowUIZ = Mathf.LerpAngle(MinEngineArrowUIAngle, MaxEngineArrowUIAngle, CarParkGameRule.singleton.userCar.MinEngineRPM / CarParkGameRule.singleton.userCar.MaxEngineRPM);
-            speedArrowUI.localEulerAngles = new Vector3(speedArrowUI.localEulerAngles.x, speedArrowUI.localEulerAngles.y, EngineArrowUIZ);
+            float EngineArrowUIZ = Mathf.LerpAngle(MinEngineArrowUIAngle, MaxEngineArrowUIAngle, CarParkGameRule.singleton.userCar.EngineRPM / CarParkGameRule.singleton.userCar.MaxEngineRPM);
+            engineArrowUI.localEulerAngles = new Vector3(engineArrowUI.localEulerAngles.x, engineArrowUI.localEulerAngles.y, EngineArrowUIZ);
 
-            float EngineArrowCarZ = Mathf.LerpAngle(MinEngineArrowCarAngle, MaxEngineArrowCarAngle, CarParkGameRule.singleton.userCar.Speed / CarParkGameRule.singleton.userCar.maxSpeed);
-            speedArrowUI.localEulerAngles = new Vector3(speedArrowUI.localEulerAngles.x, speedArrowUI.localEulerAngles.y, EngineArrowCarZ);
+            float EngineArrowCarZ = Mathf.LerpAngle(MinEngineArrowCarAngle, MaxEngineArrowCarAngle, CarParkGameRule.singleton.userCar.EngineRPM / CarParkGameRule.singleton.userCar.MaxEngineRPM);
+            engineArrowCar.localEulerAngles = new Vector3(engineArrowCar.localEulerAngles.x, engineArrowCar.localEulerAngles.y, EngineArrowCarZ);
         }
     }
 }

@@ -74,12 +74,14 @@ public class ImageNumberFont : MonoBehaviour
 
         if (trimHead)
         {
-            // Hides elements at the indices of leading '0' characters but always keeps the last
-            // character, so "000" still shows index 2.
+            // Hides the slots that hold leading '0' characters but always keeps the last character,
+            // so "000" still shows its last zero. Filled from the right, text index i sits in slot
+            // i plus the unused slot count.
+            int offset = fillinfoFromRight ? elementImages.Length - elementImageTargetSprites.Count : 0;
             for (int i = 0; i < _text.Length; i++)
             {
                 if (_text[i] == '0' && i != _text.Length - 1)
-                    elements[i].SetActive(false);
+                    elements[i + offset].SetActive(false);
                 else
                     break;
             }

@@ -50,8 +50,8 @@ public class ItemListCtrl : MonoBehaviour
 
         for (int i = 0; i < datas.Count; i++)
         { 
-            // New objects are only made when there are fewer slots than items, and only those
-            // clones go into the sibling list that is shared below.
+            // New objects are only made when there are fewer slots than items; every slot's button,
+            // reused or cloned, goes into the sibling list that is shared below.
             if (list.Count <= i)
             {
                 GameObject newobj = (Instantiate(copyobj)) as GameObject;
@@ -59,10 +59,10 @@ public class ItemListCtrl : MonoBehaviour
                 newobj.transform.localScale = Vector3.one;
                 newobj.SetActive(true);
                 list.Add(newobj);
-                buttons.Add(newobj.GetComponent<ItemBuyButton>());
             }
 
             ItemBuyButton bcc = list[i].GetComponent<ItemBuyButton>();
+            buttons.Add(bcc);
             bcc.LoadData(datas[i]);
 
         }

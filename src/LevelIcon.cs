@@ -1,4 +1,5 @@
 using UnityEngine;
+using DarkTonic.MasterAudio;
 using GameDataEditor;
 using UnityEngine.UI;
 

@@ -14,6 +14,11 @@ public class LevelSelect : MonoBehaviour
     public bool isDebugVersion=false;
     void Start()
     {
+        freshLevels();
+    }
+
+    public void freshLevels()
+    {
         List<string> key_list = new List<string>();
         List<string> all_key_list = Main.Sington().GetKeysBySchema("LevelData");
         foreach(string key in all_key_list)

@@ -47,6 +47,7 @@ public class Loading : MonoBehaviour
 
     public void ShowLoadingInterstitialAds()
     {
+        ShowInterstitialAds();
     }
 
     public static void ShowInterstitialAds()

@@ -4,7 +4,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
 using milaTor.Widget;
-using AdmobAdLib;
 using DarkTonic.MasterAudio;
 
 public class _SceneSelect : ZallalinComponent {
@@ -13,7 +12,7 @@ public class _SceneSelect : ZallalinComponent {
     public _SceneButton oldButton;
     public Text needCoin;
     public Text needMoney;
-    public _LevelSelect levelSelect;
+    public LevelSelect levelSelect;
     public GameObject levels;
     public GameObject buyUnlock;
     public RewardWatchAdButton WatchADsReward;
