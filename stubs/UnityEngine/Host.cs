@@ -27,7 +27,7 @@ namespace UnityEngine
         static int frameCount;
         static Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
 
-        class Invocation { public MonoBehaviour target; public string method; public float time; }
+        class Invocation { public MonoBehaviour target; public string method; public float time; public int frame; }
 
         class Routine { public MonoBehaviour owner; public IEnumerator body; public int frame; }
 
@@ -47,6 +47,7 @@ namespace UnityEngine
             foreach (Component c in Running()) if (c.started && Runs(c)) CallSafe(c, "Update");
             foreach (Invocation inv in invokes.ToArray())
             {
+                if (inv.frame == frameCount) continue;
                 inv.time -= Time.deltaTime;
                 if (inv.time > 0) continue;
                 invokes.Remove(inv);
@@ -225,7 +226,7 @@ namespace UnityEngine
 
         internal static void AddInvoke(MonoBehaviour target, string method, float time)
         {
-            invokes.Add(new Invocation { target = target, method = method, time = time });
+            invokes.Add(new Invocation { target = target, method = method, time = time, frame = frameCount });
         }
 
         internal static void AddCoroutine(MonoBehaviour owner, IEnumerator body)
@@ -318,7 +319,7 @@ namespace UnityEngine
         {
             for (Type t = type; t != null && t != typeof(object); t = t.BaseType)
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    if ((f.IsPublic || f.IsDefined(typeof(SerializeField))) && !f.IsInitOnly && !f.IsNotSerialized
+                    if ((f.IsPublic || f.IsDefined(typeof(SerializeField))) && !f.IsInitOnly && (f.Attributes & FieldAttributes.NotSerialized) == 0
                         && !typeof(Delegate).IsAssignableFrom(f.FieldType))
                         yield return f;
         }
