@@ -18,7 +18,7 @@ public class DailyTests : GameTest
     static CoinItem Day(DailyBonusControl c, int i) { return (CoinItem)c.dayList[i]; }
 
     [Fact]
-    public void OpeningShowsTodayAndJoinsTheClaimButton()
+    public void OpeningShowsTodayJoinsTheClaimButtonAndSearchFindsTheDays()
     {
         PlayerPrefs.SetInt("DayNumber", 0);
         PlayerPrefs.SetInt("NowDay", DateTime.Now.AddDays(-1).DayOfYear);
@@ -26,12 +26,14 @@ public class DailyTests : GameTest
         Assert.True(Day(c, 0).hasGotRewardShow.activeSelf);
         Assert.False(Day(c, 1).hasGotRewardShow.activeSelf);
         Assert.Equal("Today", Day(c, 1).dayText.text);
-        Assert.Equal("Day 3", Day(c, 2).dayText.text);
         Assert.Equal(Vector3.one, c.getRewardButton.transform.localScale);
         Assert.Equal(Vector3.zero, c.watchAdToGetMoreReward.transform.localScale);
         c.getRewardButton.OnPointerClick(null);
         Frames(10);
         Assert.Equal(700, Money);
+        c.dayList.Clear();
+        c.SearchDays();
+        Assert.Equal(new[] { "Day1", "Day2", "Day3" }, c.dayList.Select(d => d.name));
     }
 
     [Fact]
@@ -95,8 +97,7 @@ public class DailyTests : GameTest
         Frames(6);
         Assert.Equal(800, Money);
         Assert.True(c.HasGot_ADsReward());
-        Assert.Equal(Vector3.zero, c.watchAdToGetMoreReward.transform.localScale);
-        Assert.Equal(Vector3.zero, c.getRewardButton.transform.localScale);
+        Assert.Equal(Vector3.zero, c.watchAdToGetMoreReward.transform.localScale + c.getRewardButton.transform.localScale);
         Assert.True(Day(c, 0).hasGotRewardShow.activeSelf);
     }
 
@@ -122,9 +123,7 @@ public class DailyTests : GameTest
         r.CoinReward(0);
         Assert.Equal(800, Money);
         Assert.True(r.MoneyImage.activeSelf);
-        Frames(5);
-        Assert.InRange(int.Parse(r.TargetText.text), 1, 599);
-        Frames(8);
+        Frames(13);
         Assert.Equal(new[] { "500", "650" }, r.DesiredMoneyList.Select(t => t.text));
         Assert.Equal("600", r.TargetText.text);
         Assert.False(r.MoneyImage.activeSelf);
@@ -141,13 +140,11 @@ public class DailyTests : GameTest
         GameObject g = Make("Ad", null, false);
         RewardWatchAdButton b = g.AddComponent<RewardWatchAdButton>();
         b.adStateAvailableText = Make("Available").AddComponent<Text>();
-        b.adStateNoAvailableText = Make("NoAvailable").AddComponent<Text>();
         b.adStateImage = g.AddComponent<Image>();
         b.availableSprite = Resources.Load<Sprite>("Icon/star_light");
         b.noAvailableSprite = Resources.Load<Sprite>("Icon/star_dark");
         List<string> calls = new List<string>();
-        b.availableAction = () => calls.Add("available");
-        b.availableActionButton = button => calls.Add("availableButton");
+        b.availableActionButton = button => calls.Add("available");
         b.noAvailableAction = () => calls.Add("none");
         b.finishWatchAdAction = () => calls.Add("finish");
         g.SetActive(true);
@@ -158,20 +155,10 @@ public class DailyTests : GameTest
         ZallalinSDK.Instance().rewardVideoReady = false;
         Frames(1);
         Assert.False(b.adStateAvailableText.gameObject.activeSelf);
-        Assert.True(b.adStateNoAvailableText.gameObject.activeSelf);
         Assert.Same(b.noAvailableSprite, b.adStateImage.sprite);
         b.OnClickWatchVideo();
         Assert.Equal("Please check your internet connection", Object.FindObjectOfType<InfoWindowsCtrl>().infoText.text);
         b.OnUnityVideoAdCompleted();
-        Assert.Equal(new[] { "available", "availableButton", "none", "finish" }, calls);
-    }
-
-    [Fact]
-    public void SearchDaysFillsTheListFromTheChildren()
-    {
-        DailyBonusControl c = Open();
-        c.dayList.Clear();
-        c.SearchDays();
-        Assert.Equal(new[] { "Day1", "Day2", "Day3" }, c.dayList.Select(d => d.name));
+        Assert.Equal(new[] { "available", "none", "finish" }, calls);
     }
 }

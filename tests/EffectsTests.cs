@@ -32,8 +32,8 @@ public class EffectsTests : GameTest
     public void NumberFontFillsFromTheRightScalesAndTrimsTheSlotsOfLeadingZeros()
     {
         ImageNumberFontData data = ScriptableObject.CreateInstance<ImageNumberFontData>();
-        string[] art = { "Icon/star_light", "Icon/star_dark", "Icon/wheel2", "Icon/Installed" };
-        for (int d = 0; d < 10; d++) data.chars[d] = new ImageNumberFontChar { source = Resources.Load<Sprite>(art[d % 4]) };
+        string[] art = { "Icon/star_light", "Icon/star_dark", "Icon/wheel2" };
+        for (int d = 0; d < 10; d++) data.chars[d] = new ImageNumberFontChar { source = Resources.Load<Sprite>(art[d % 3]) };
         GameObject g = Make("Number");
         for (int i = 0; i < 4; i++)
         {

@@ -44,11 +44,9 @@ public class Recorder : MonoBehaviour
 {
     public List<object> heard = new List<object>();
 
-    void Ping(NotificationCenter.Notification note) { heard.Add(note); }
-    void Pong() { heard.Add("Pong"); }
     void ChangeColor() { heard.Add("ChangeColor"); }
     void FreshCheckState() { heard.Add("FreshCheckState"); }
-    void ParkComplete() { heard.Add("ParkComplete"); }
+    void ParkComplete(NotificationCenter.Notification note) { heard.Add(note); }
     void ParkOK(GameObject cube) { heard.Add(cube); }
     void Yes() { heard.Add("Yes"); }
     void No() { heard.Add("No"); }

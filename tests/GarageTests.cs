@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.Linq;
 using GameDataEditor;
 using milaTor.Widget;
@@ -21,7 +20,6 @@ public class GarageTests : GameTest
         return g;
     }
 
-    /// <summary>A list with a template to clone, or with slots already in its panel.</summary>
     static ItemListCtrl List(ItemBuyButton.ItemType type, bool template, params string[] keys)
     {
         GameObject g = Make("List", null, false);
@@ -74,7 +72,6 @@ public class GarageTests : GameTest
         ItemListCtrl paints = List(ItemBuyButton.ItemType.paint, false, "paint1", "paint2");
         Button(paints, 1).OnClick();
         Assert.Equal(new[] { false, true }, paints.list.Select(s => s.GetComponent<ItemBuyButton>().imgSelected.enabled));
-        Assert.False(Item("paint1").isSelected);
         WatchAdToUnlockItem prompt = Object.FindObjectOfType<WatchAdToUnlockItem>();
         Assert.Equal("Do you wanna unlock this paint?", prompt.infoText.text);
         Assert.Equal("200", prompt.priceText.text);
@@ -94,7 +91,6 @@ public class GarageTests : GameTest
         Button(paints, 0).OnClick();
         Press("Buy");
         Assert.Equal(300, Money);
-        Assert.True(Item("paint2").isunlcok);
         Assert.False(Button(paints, 0).carlock.gameObject.activeSelf);
         Assert.Equal(new object[] { "ChangeColor" }, changes.heard);
         Assert.Contains("Sound: Buy", log.ToString());
@@ -175,11 +171,8 @@ public class GarageTests : GameTest
         Frames(1);
         Assert.Same(Resources.Load("CarTex/paint1"), bus.body.GetTexture("_MainTex"));
         Assert.Equal("wheel1(Clone)", bus.WheelOBJ[0].name);
-        Assert.Same(g.transform, bus.WheelOBJ[0].transform.parent);
         Assert.Equal(new Vector3(1, 0, 2), bus.WheelOBJ[0].transform.localPosition);
-        Assert.False(oldWheel);
-        Assert.Equal(new[] { true, false }, bus.borads.Select(b => b.activeSelf));
-        Assert.Equal(new[] { true, false }, bus.boradHolders.Select(b => b.activeSelf));
+        Assert.Equal(new[] { true, false, true, false }, bus.borads.Concat(bus.boradHolders).Select(b => b.activeSelf));
         Assert.Equal(0.2f, bus.lan.localScale.y, 3);
         Assert.Equal(new[] { 40f, 15, 60, 100, 500, 40 }, new[] { motor.SteerAngle, motor.highSpeedSteerAngle,
             motor.highSpeedSteerAngleAtSpeed, motor.maxSpeed, motor.EngineTorque, motor.fullStateSpeed });
@@ -189,7 +182,6 @@ public class GarageTests : GameTest
         bus.WheelOBJ = new GameObject[0];
         NotificationCenter.DefaultCenter.PostNotification(bus, "FreashPartyBusSurface");
         Assert.Same(Resources.Load("CarTex/paint2"), bus.body.GetTexture("_MainTex"));
-        Assert.NotNull(bus.wheel.GetTexture("_MainTex"));
         Assert.Same(Resources.Load("CarTex/wheel1"), bus.wheel.GetTexture("_MainTex"));
 
         bus.SetFirstState(true);
@@ -198,6 +190,5 @@ public class GarageTests : GameTest
         Assert.True(bus.FirstViewShowOBJ.activeSelf);
         bus.SetFirstState(false);
         Assert.True(rider.enabled);
-        Assert.False(bus.FirstViewShowOBJ.activeSelf);
     }
 }

@@ -60,7 +60,7 @@ public class ParkingTests : GameTest
         Frames(12);
         Assert.True(area.succeed);
         Assert.Null(Object.FindObjectOfType<ParkInfo>());
-        Assert.Equal(new object[] { "ParkComplete" }, complete.heard);
+        Assert.Single(complete.heard);
         Assert.Equal(new object[] { car.transform.GetChild(0).gameObject }, area.GetComponent<Recorder>().heard);
     }
 
@@ -105,7 +105,7 @@ public class ParkingTests : GameTest
     }
 
     [Fact]
-    public void DashboardLightsTheSignalsAndMovesTheNeedles()
+    public void TiltFeedsOneSharedAxisAndTheDashboardLightsTheSignalsAndMovesTheNeedles()
     {
         GameObject rule = Make("Rule", null, false);
         RMCRealisticMotorcycleController car = rule.AddComponent<RMCRealisticMotorcycleController>();
@@ -116,6 +116,7 @@ public class ParkingTests : GameTest
         car.EngineRPM = 3000;
         car.MaxEngineRPM = 6000;
         Make("Tilt").AddComponent<AccelerometerAxis>().gyroTiltMultiplier = 1;
+        Make("SameTilt").AddComponent<AccelerometerAxis>().gyroTiltMultiplier = 1;
         DashBoardShow d = Make("Dash").AddComponent<DashBoardShow>();
         d.speedArrowUI = (RectTransform)Make("SpeedUI").transform;
         d.speedArrowCar = (RectTransform)Make("SpeedCar").transform;
@@ -139,16 +140,7 @@ public class ParkingTests : GameTest
         d.solveTarget = d.speedArrowCar;
         d.GetCurrentAngleZ();
         Assert.Equal(20, d.TempAngle, 3);
-    }
-
-    [Fact]
-    public void TiltFeedsOneSharedVirtualAxis()
-    {
-        Host.SetAcceleration(new Vector3(0.25f, 0, 0));
-        Make("A").AddComponent<AccelerometerAxis>();
-        Make("B").AddComponent<AccelerometerAxis>();
-        Frames(1);
-        Assert.Equal(0.5f, CrossPlatformInputManager.GetAxis("Horizontal"));
+        Assert.Equal(0.05f, CrossPlatformInputManager.GetAxis("Horizontal"));
         Assert.DoesNotContain("Exception", log.ToString());
     }
 

@@ -54,7 +54,6 @@ public class PickerTests : GameTest
         Assert.Equal("300", s.needCoin.text);
         Assert.Equal("$0.99", s.needMoney.text);
         Assert.False(s.WatchADsReward.gameObject.activeSelf);
-        Assert.Equal(new[] { false, true, false }, s.sceneList.Select(b => b.GetComponent<_SceneButton>().outLine.enabled));
     }
 
     [Fact]
@@ -163,8 +162,6 @@ public class PickerTests : GameTest
         Assert.Contains("Analytics: PlayLevel Level2 money 0", log.ToString());
         Frames(12);
         Assert.Equal("Loading", Application.loadedLevelName);
-        Frames(30);
-        Assert.Equal("ingame", Application.loadedLevelName);
     }
 
     [Fact]

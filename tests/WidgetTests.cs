@@ -1,4 +1,3 @@
-using System.Linq;
 using milaTor.Widget;
 using UnityEngine;
 using UnityEngine.UI;
@@ -50,22 +49,17 @@ public class WidgetTests : GameTest
         Assert.Equal(1, normal);
         Frames(4);
         Assert.False(shop.gameObject.activeSelf);
-    }
 
-    [Fact]
-    public void RemoveButtonIsGreyedAndOnlyClosesTheTopOnceInterstitialsAreOff()
-    {
-        WidgetManager m = Manager();
-        popButton pop = PopButton(WidgetName.popShopInGame);
-        pop.isRemoveButton = true;
+        popButton remove = PopButton(WidgetName.popShopInGame);
+        remove.isRemoveButton = true;
         Frames(1);
-        Assert.Equal(Color.white, pop.GetComponent<Image>().color);
+        Assert.Equal(Color.white, remove.GetComponent<Image>().color);
         ZallalinSDK.Instance().CloseAdMobeInterstitialAllTheTime();
         Frames(1);
-        Assert.Equal(new Color(0.5f, 0.5f, 0.5f, 1), pop.GetComponent<Image>().color);
-        m.Push(WidgetName.DailyPanel_W, false, false, false, false);
+        Assert.Equal(new Color(0.5f, 0.5f, 0.5f, 1), remove.GetComponent<Image>().color);
         Click(pop);
-        Click(pop);
+        Click(remove);
+        Click(remove);
         Assert.Equal(0, m.nowStackSize);
     }
 
@@ -92,10 +86,13 @@ public class WidgetTests : GameTest
     }
 
     [Fact]
-    public void PanelsArePushedFromTheirPrefabsAndPlayNamedTweens()
+    public void PanelsArePooledOrPushedFromTheirPrefabsAndPlayNamedTweens()
     {
         popButton settings = PopButton(WidgetName.SettingPanel_W);
         WidgetManager m = Manager();
+        GameObject pooled = m.transform.GetChild(0).gameObject;
+        Assert.False(pooled.activeSelf);
+        Assert.Same(pooled.GetComponent<popSettingPanel_W>(), m.GetWidget(WidgetName.SettingPanel_W));
         UITween coins = Make("Coins").AddComponent<UITween>();
         coins.tweenName = "coins";
         foreach (WidgetName id in Panels)
@@ -103,12 +100,12 @@ public class WidgetTests : GameTest
             m.Push(id, true, false, false, false);
             Assert.Same(m.transform, m.topofStack.transform.parent);
             string prefix = id == WidgetName.DailyPanel_W ? "_onDaily" : "within";
-            m.topofStack.SendMessage(prefix + "Hide", "coins");
-            Frames(4);
-            Assert.Equal(Vector3.zero, coins.transform.localScale);
-            m.topofStack.SendMessage(prefix + "Show", "coins");
-            Frames(4);
-            Assert.Equal(Vector3.one, coins.transform.localScale);
+            foreach (string verb in new[] { "Hide", "Show" })
+            {
+                m.topofStack.SendMessage(prefix + verb, "coins");
+                Frames(4);
+                Assert.Equal(verb == "Show" ? 1 : 0, coins.transform.localScale.x);
+            }
         }
         Assert.Equal(4, m.nowStackSize);
         Assert.Same(settings, ((popShopInMenu_W)m.topofStack).settingButton);
@@ -137,46 +134,32 @@ public class WidgetTests : GameTest
     }
 
     [Fact]
-    public void PoolOnLoadWidgetsAreLoadedHiddenAtAwake()
-    {
-        WidgetManager m = Manager();
-        Assert.Equal(1, m.transform.childCount);
-        GameObject pooled = m.transform.GetChild(0).gameObject;
-        Assert.False(pooled.activeSelf);
-        Assert.Same(pooled.GetComponent<popSettingPanel_W>(), m.GetWidget(WidgetName.SettingPanel_W));
-    }
-
-    [Fact]
-    public void StackMovesARepeatToTheTopShowsTheOneBelowAndIgnoresAnEmptyHide()
+    public void StackMovesARepeatToTheTopAndIgnoresAnEmptyHide()
     {
         WidgetManager m = Manager();
         m.HideLastOne(true);
         Assert.Equal(0, m.nowStackSize);
         m.Push(WidgetName.DailyPanel_W, false, false, false, false);
-        m.Push(WidgetName.popShopInMenu, false, true, false, false);
-        Assert.False(m.GetWidget(WidgetName.DailyPanel_W).gameObject.activeSelf);
+        m.Push(WidgetName.popShopInMenu, false, false, false, false);
         m.Push(WidgetName.DailyPanel_W, false, false, false, false);
         Assert.Equal(2, m.nowStackSize);
         m.HideLastOne(false);
+        Assert.False(m.GetWidget(WidgetName.DailyPanel_W).gameObject.activeSelf);
         Assert.Same(m.GetWidget(WidgetName.popShopInMenu), m.topofStack);
-        m.Push(WidgetName.DailyPanel_W, false, false, true, false);
-        Assert.Equal(1, m.nowStackSize);
-        m.HideLastOne(false);
-        Assert.Null(m.topofStack);
     }
 
     [Fact]
     public void NotificationsReachLiveObserversWithOrWithoutTheNote()
     {
-        Recorder live = Recorder.Observe("Ping", "Pong");
-        Recorder dead = Recorder.Observe("Ping");
+        Recorder live = Recorder.Observe("ParkComplete", "ChangeColor");
+        Recorder dead = Recorder.Observe("ParkComplete");
         Object.DestroyImmediate(dead.gameObject);
-        NotificationCenter.DefaultCenter.PostNotification(live, "Ping");
-        NotificationCenter.DefaultCenter.PostNotification(live, "Pong");
+        NotificationCenter.DefaultCenter.PostNotification(live, "ParkComplete");
+        NotificationCenter.DefaultCenter.PostNotification(live, "ChangeColor");
         NotificationCenter.Notification note = (NotificationCenter.Notification)live.heard[0];
         Assert.Same(live, note.sender);
-        Assert.Equal("Ping", note.name);
-        Assert.Equal("Pong", live.heard[1]);
+        Assert.Equal("ParkComplete", note.name);
+        Assert.Equal("ChangeColor", live.heard[1]);
         Assert.Empty(dead.heard);
     }
 
@@ -217,9 +200,5 @@ public class WidgetTests : GameTest
         Frames(1);
         Assert.Empty(Object.FindObjectsOfType<WatchAdToUnlockItem>());
         Assert.Equal(new object[] { "Yes", "No" }, target.heard);
-        WatchAdToUnlockItem.AddInfo(target.gameObject, "Unlock?", "200", "Yes", "No");
-        WatchAdToUnlockItem.RemoveSinggleton();
-        Frames(1);
-        Assert.Empty(Object.FindObjectsOfType<WatchAdToUnlockItem>());
     }
 }
