@@ -31,7 +31,7 @@ public class EffectsTests : GameTest
     [Fact]
     public void NumberFontFillsFromTheRightScalesAndTrimsTheSlotsOfLeadingZeros()
     {
-        ImageNumberFontData data = ScriptableObject.CreateInstance<ImageNumberFontData>();
+        ImageNumberFontData data = new ImageNumberFontData();
         string[] art = { "Icon/star_light", "Icon/star_dark", "Icon/wheel2" };
         for (int d = 0; d < 10; d++) data.chars[d] = new ImageNumberFontChar { source = Resources.Load<Sprite>(art[d % 3]) };
         GameObject g = Make("Number");
@@ -118,7 +118,7 @@ public class EffectsTests : GameTest
         for (int i = 0; i < 5; i++)
         {
             missions[i].transform.position = new Vector3(0, 10 * i, 0);
-            missions[i].transform.rotation = Quaternion.Euler(0, 0, 90);
+            missions[i].transform.eulerAngles = new Vector3(0, 0, 90);
         }
         List<GameObject> finals = Enumerable.Range(0, 3).Select(i => Make("Final")).ToList();
         creator.missionlist = new List<GameObject>(missions);

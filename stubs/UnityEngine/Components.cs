@@ -5,9 +5,8 @@ namespace UnityEngine
 {
     public class Texture : Object
     {
-        public int width { get; internal set; }
-
-        public int height { get; internal set; }
+        internal int width;
+        internal int height;
     }
 
     public class Sprite : Object

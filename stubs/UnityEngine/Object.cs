@@ -164,8 +164,6 @@ namespace UnityEngine
 
         public override string name { get { return owner.name; } set { owner.name = value; } }
 
-        public Component GetComponent(Type type) { return owner.GetComponent(type); }
-
         public T GetComponent<T>() { return owner.GetComponent<T>(); }
 
         public T[] GetComponentsInChildren<T>() { return owner.GetComponentsInChildren<T>(); }
@@ -199,10 +197,7 @@ namespace UnityEngine
         public void StartCoroutine(IEnumerator routine) { Host.AddCoroutine(this, routine); }
     }
 
-    public class ScriptableObject : Object
-    {
-        public static T CreateInstance<T>() where T : ScriptableObject, new() { return new T(); }
-    }
+    public class ScriptableObject : Object { }
 
     public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
 }

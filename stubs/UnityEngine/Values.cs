@@ -10,8 +10,6 @@ namespace UnityEngine
 
         public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
 
-        public Vector3(float x, float y) : this(x, y, 0) { }
-
         public static Vector3 zero { get { return new Vector3(0, 0, 0); } }
 
         public static Vector3 one { get { return new Vector3(1, 1, 1); } }
@@ -69,8 +67,6 @@ namespace UnityEngine
 
         public static Quaternion Euler(Vector3 angles) { return new Quaternion { euler = angles }; }
 
-        public static Quaternion Euler(float x, float y, float z) { return Euler(new Vector3(x, y, z)); }
-
         public Vector3 eulerAngles { get { return new Vector3(Wrap(euler.x), Wrap(euler.y), Wrap(euler.z)); } }
 
         static float Wrap(float angle) { return Mathf.Repeat(angle, 360); }
@@ -104,7 +100,7 @@ namespace UnityEngine
 
         public static Color operator *(Color c, float d) { return new Color(c.r * d, c.g * d, c.b * d, c.a * d); }
 
-        public static Color Lerp(Color x, Color y, float t)
+        internal static Color Lerp(Color x, Color y, float t)
         {
             return new Color(x.r + (y.r - x.r) * t, x.g + (y.g - x.g) * t, x.b + (y.b - x.b) * t, x.a + (y.a - x.a) * t);
         }
@@ -116,9 +112,9 @@ namespace UnityEngine
 
         public static float Clamp(float value, float min, float max) { return Math.Min(Math.Max(value, min), max); }
 
-        public static float Clamp01(float value) { return Clamp(value, 0, 1); }
+        internal static float Clamp01(float value) { return Clamp(value, 0, 1); }
 
-        public static float Repeat(float t, float length) { return t - (float)Math.Floor(t / length) * length; }
+        internal static float Repeat(float t, float length) { return t - (float)Math.Floor(t / length) * length; }
 
         /// <summary>Lerps the shorter way round, t clamped to 0..1.</summary>
         public static float LerpAngle(float a, float b, float t)
