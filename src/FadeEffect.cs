@@ -2,8 +2,8 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 
 /// <summary>
-/// Fades out, loads the scene, fades in. One change at a time: calls made while one is under way
-/// are ignored.
+/// Loads the scene once the fade-out time is over and removes itself after the fade-in time. One
+/// change at a time: calls made while one is under way are ignored.
 /// </summary>
 public class FadeEffect : MonoBehaviour
 {
