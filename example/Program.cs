@@ -4,6 +4,7 @@ using System;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using milaTor.Widget;
 
 Host.SceneBuilt += Scenes.Build;
 SceneManager.LoadScene("SceneSelect");
@@ -12,14 +13,19 @@ Run(30);
 Console.WriteLine("Presses: left, right, buy, pay, watch, yes, no, level N, back, escape, quit");
 
 string line;
+bool quit = false;
 while ((line = Console.ReadLine()) != null)
 {
     string[] words = line.Trim().ToLowerInvariant().Split(' ', StringSplitOptions.RemoveEmptyEntries);
     if (words.Length == 0) continue;
     if (words[0] == "quit") break;
+    Widget top = WidgetManager.Instance.topofStack;
     string answer = Press(words);
     if (answer != null) Console.WriteLine(answer);
+    if (quit) break;
     Run(40);
+    if (WidgetManager.Instance.topofStack != top && WidgetManager.Instance.topofStack != null)
+        Console.WriteLine("Widget on top: " + WidgetManager.Instance.topofStack.name);
     InfoWindowsCtrl prompt = UnityEngine.Object.FindObjectOfType<InfoWindowsCtrl>();
     if (prompt != null) Console.WriteLine("Prompt: " + prompt.infoText.text.Replace("\n", " ") + " (yes/no)");
     GameObject exit = GameObject.Find("ExitGame");
@@ -38,7 +44,7 @@ static void Run(int frames)
 }
 
 // What the press does, as the scene's buttons would; a line to show when there is nothing to press.
-static string Press(string[] words)
+string Press(string[] words)
 {
     _SceneSelect select = UnityEngine.Object.FindObjectOfType<_SceneSelect>();
     InfoWindowsCtrl prompt = UnityEngine.Object.FindObjectOfType<InfoWindowsCtrl>();
@@ -47,8 +53,11 @@ static string Press(string[] words)
     {
         case "left": select.OnLeft(); return null;
         case "right": select.OnRight(); return null;
-        case "buy": select.OnBuy(); return null;
-        case "pay": select.OnBuyByRealMoney(); return null;
+        case "buy":
+        case "pay":
+            if (!select.buyUnlock.activeInHierarchy) return "This scene is already unlocked.";
+            if (words[0] == "buy") select.OnBuy(); else select.OnBuyByRealMoney();
+            return null;
         case "back": select.OnBack(); return null;
         case "escape": Host.PressKey(KeyCode.Escape); return null;
         case "watch":
@@ -57,6 +66,14 @@ static string Press(string[] words)
             return null;
         case "yes":
         case "no":
+            GameObject exit = GameObject.Find("ExitGame");
+            if (prompt == null && exit != null)
+            {
+                // The quit prompt's own buttons answer it; after Yes the game has quit.
+                exit.GetComponentsInChildren<UnityEngine.UI.Button>().First(b => b.name == (words[0] == "yes" ? "Yes" : "No")).onClick.Invoke();
+                quit = words[0] == "yes";
+                return null;
+            }
             if (prompt == null) return "No prompt is open.";
             if (words[0] == "yes") prompt.OnYes(); else prompt.OnNo();
             return null;

@@ -75,6 +75,9 @@ public class PartyBus : MonoBehaviour
 
         // Observed so the vehicle is restyled when a notification arrives.
         NotificationCenter.DefaultCenter.AddObserver(this, "FreashPartyBusSurface");
+        NotificationCenter.DefaultCenter.AddObserver(this, "ChangeColor");
+        NotificationCenter.DefaultCenter.AddObserver(this, "ChangeWheel");
+        NotificationCenter.DefaultCenter.AddObserver(this, "ChangeBoard");
 
         //skidmark
         if (FindObjectOfType(typeof(RMCSkidmarks)))
@@ -84,6 +87,35 @@ public class PartyBus : MonoBehaviour
             skidmarks.markWidth = wheelWidth;
         }
 
+    }
+
+    /// <summary>
+    /// The item chosen in the garage (the sender's data) becomes the car's paint or wheels.
+    /// </summary>
+    void ChangeColor(NotificationCenter.Notification note)
+    {
+        if (cardata != null)
+        {
+            cardata.nowpaint = ((ItemBuyButton)note.sender).data;
+        }
+        FreashPartyBusSurface();
+    }
+
+    void ChangeWheel(NotificationCenter.Notification note)
+    {
+        if (cardata != null)
+        {
+            cardata.nowwheel = ((ItemBuyButton)note.sender).data;
+        }
+        FreashPartyBusSurface();
+    }
+
+    /// <summary>
+    /// The rails count the unlock flags in borad_list, which shares the item records.
+    /// </summary>
+    void ChangeBoard()
+    {
+        FreashPartyBusSurface();
     }
 
     public void FreashPartyBusSurface()
@@ -158,9 +190,8 @@ public class PartyBus : MonoBehaviour
 
                 if (lan != null)
                 {
-                    // Scales lan height by unlocked rails over five; 2 rails gives 0.4, and the
-                    // scale builds up over repeated calls.
-                    lan.localScale = new Vector3(lan.localScale.x, lan.localScale.y * (number / 5f), lan.localScale.z);
+                    // Sets lan height to unlocked rails over five; 2 rails gives 0.4.
+                    lan.localScale = new Vector3(lan.localScale.x, number / 5f, lan.localScale.z);
                 }
             }
            

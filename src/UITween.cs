@@ -12,7 +12,7 @@ public class UITween : MonoBehaviour
 
     Tween playing;
 
-    public Tween Show()
+    public virtual Tween Show()
     {
         transform.localScale = Vector3.zero;
         return Play(Vector3.one);

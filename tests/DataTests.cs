@@ -27,7 +27,7 @@ public class DataTests : GameTest
     }
 
     [Fact]
-    public void EscapeOpensOneExitPromptOutsideLoadingAndPlay()
+    public void EscapeOpensOneExitPromptOutsideLoadingAndPlayThatClosesOrQuits()
     {
         Main.Sington();
         Host.PressKey(KeyCode.Escape);
@@ -35,6 +35,13 @@ public class DataTests : GameTest
         Host.PressKey(KeyCode.Escape);
         Frames(1);
         Assert.Single(Object.FindObjectsOfType<GameObject>(), g => g.name == "ExitGame");
+        Press("No");
+        Frames(1);
+        Assert.Null(GameObject.Find("ExitGame"));
+        Host.PressKey(KeyCode.Escape);
+        Frames(1);
+        Press("Yes");
+        Assert.Contains("the game quits", log.ToString());
         foreach (string scene in new[] { "Loading", "ingame" })
         {
             SceneManager.LoadScene(scene);

@@ -31,6 +31,8 @@ public abstract class GameTest
         return g;
     }
 
+    protected static void Press(string name) { GameObject.Find(name).GetComponent<UnityEngine.UI.Button>().OnPointerClick(null); }
+
     protected static int Money { get { return Main.Sington().GetUserData().money; } }
 
     protected static void Near(Vector3 expected, Vector3 actual)

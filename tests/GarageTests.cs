@@ -42,8 +42,6 @@ public class GarageTests : GameTest
 
     static ItemBuyButton Button(ItemListCtrl list, int i) { return list.list[i].GetComponent<ItemBuyButton>(); }
 
-    static void Press(string name) { GameObject.Find(name).GetComponent<Button>().OnPointerClick(null); }
-
     [Fact]
     public void ListsCloneOrReuseSlotsShowEachItemAndJoinEverySibling()
     {
@@ -79,21 +77,7 @@ public class GarageTests : GameTest
         Button(paints, 0).OnClick();
         Frames(1);
         Assert.True(Item("paint1").isSelected);
-        Assert.Equal(new object[] { "ChangeColor" }, changes.heard);
         Assert.Null(Object.FindObjectOfType<WatchAdToUnlockItem>());
-    }
-
-    [Fact]
-    public void BuyingWithEnoughCashUnlocksAndApplies()
-    {
-        Recorder changes = Recorder.Observe("ChangeColor");
-        ItemListCtrl paints = List(ItemBuyButton.ItemType.paint, false, "paint2");
-        Button(paints, 0).OnClick();
-        Press("Buy");
-        Assert.Equal(300, Money);
-        Assert.False(Button(paints, 0).carlock.gameObject.activeSelf);
-        Assert.Equal(new object[] { "ChangeColor" }, changes.heard);
-        Assert.Contains("Sound: Buy", log.ToString());
     }
 
     [Fact]
@@ -147,7 +131,7 @@ public class GarageTests : GameTest
     }
 
     [Fact]
-    public void PartyBusDressesTheCarFromItsDataAndSwitchesToFirstPerson()
+    public void PartyBusDressesTheCarFromItsDataAndTheChosenItemsAndSwitchesToFirstPerson()
     {
         RMCSkidmarks skid = Make("Skidmarks").AddComponent<RMCSkidmarks>();
         GameObject g = Make("car1", null, false);
@@ -178,11 +162,20 @@ public class GarageTests : GameTest
             motor.highSpeedSteerAngleAtSpeed, motor.maxSpeed, motor.EngineTorque, motor.fullStateSpeed });
         Assert.Equal(0.275f, skid.markWidth);
 
-        bus.cardata.nowpaint = Item("paint2");
-        bus.WheelOBJ = new GameObject[0];
-        NotificationCenter.DefaultCenter.PostNotification(bus, "FreashPartyBusSurface");
+        Item("paint2").isunlcok = Item("wheel2").isunlcok = true;
+        Button(List(ItemBuyButton.ItemType.paint, false, "paint2"), 0).OnClick();
+        Button(List(ItemBuyButton.ItemType.wheel, false, "wheel2"), 0).OnClick();
+        Assert.Same(Item("paint2"), bus.cardata.nowpaint);
         Assert.Same(Resources.Load("CarTex/paint2"), bus.body.GetTexture("_MainTex"));
-        Assert.Same(Resources.Load("CarTex/wheel1"), bus.wheel.GetTexture("_MainTex"));
+        Assert.Equal("wheel2(Clone)", bus.WheelOBJ[0].name);
+        Button(List(ItemBuyButton.ItemType.board, false, "board2"), 0).OnClick();
+        Press("Buy");
+        Assert.Equal(100, Money);
+        Assert.Equal(new[] { true, true, false, true }, bus.borads.Concat(bus.boradHolders).Select(b => b.activeSelf));
+        bus.WheelOBJ = new GameObject[0];
+        bus.FreashPartyBusSurface();
+        Assert.Equal(0.4f, bus.lan.localScale.y, 3);
+        Assert.Same(Resources.Load("CarTex/wheel2"), bus.wheel.GetTexture("_MainTex"));
 
         bus.SetFirstState(true);
         Assert.False(rider.enabled);

@@ -24,7 +24,8 @@ public class PickerTests : GameTest
     public void StartChoosesAnUnlockedSceneAndShowsItsLevels()
     {
         _SceneSelect s = Picker();
-        Frames(10);
+        float[] scales = Enumerable.Range(0, 6).Select(i => { float x = s.levels.transform.localScale.x; Frames(1); return x; }).ToArray();
+        Assert.Equal(new[] { 0, 0, 0.33, 0.67, 1, 1 }, scales.Select(x => System.Math.Round(x, 2)));
         Assert.Equal("scene1", s.nowButton.data.Key);
         Assert.Equal("scene1", NowScene);
         Assert.Equal(new[] { true, false, false }, s.sceneList.Select(b => b.GetComponent<_SceneButton>().outLine.enabled));
@@ -33,7 +34,6 @@ public class PickerTests : GameTest
         Near(s.LeftPosition, s.sceneList[2].transform.localPosition);
         Assert.True(s.levels.activeSelf);
         Assert.False(s.buyUnlock.activeSelf);
-        Assert.Equal(Vector3.one, s.levels.transform.localScale);
         Assert.Equal(3, s.levelSelect.maker.panel.childCount);
     }
 
@@ -79,7 +79,7 @@ public class PickerTests : GameTest
         Assert.Equal(500, Money);
         Assert.False(s.nowButton.data.isunlcok);
         Assert.Equal("Not enough cash!\nDo you wanna buy some?", Object.FindObjectOfType<InfoWindowsCtrl>().infoText.text);
-        GameObject.Find("Yes").GetComponent<Button>().OnPointerClick(null);
+        Press("Yes");
         Assert.Same(WidgetManager.Instance.GetWidget(WidgetName.popShopInMenu), WidgetManager.Instance.topofStack);
     }
 

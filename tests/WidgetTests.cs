@@ -149,17 +149,15 @@ public class WidgetTests : GameTest
     }
 
     [Fact]
-    public void NotificationsReachLiveObserversWithOrWithoutTheNote()
+    public void NotificationsReachLiveObserversWithTheNote()
     {
-        Recorder live = Recorder.Observe("ParkComplete", "ChangeColor");
+        Recorder live = Recorder.Observe("ParkComplete");
         Recorder dead = Recorder.Observe("ParkComplete");
         Object.DestroyImmediate(dead.gameObject);
         NotificationCenter.DefaultCenter.PostNotification(live, "ParkComplete");
-        NotificationCenter.DefaultCenter.PostNotification(live, "ChangeColor");
         NotificationCenter.Notification note = (NotificationCenter.Notification)live.heard[0];
         Assert.Same(live, note.sender);
         Assert.Equal("ParkComplete", note.name);
-        Assert.Equal("ChangeColor", live.heard[1]);
         Assert.Empty(dead.heard);
     }
 

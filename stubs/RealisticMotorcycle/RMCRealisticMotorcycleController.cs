@@ -11,7 +11,6 @@ public class RMCRealisticMotorcycleController : MonoBehaviour
     public float fullStateSpeed;
     public float Speed;
     public float EngineRPM;
-    public float MinEngineRPM;
     public float MaxEngineRPM;
 }
 

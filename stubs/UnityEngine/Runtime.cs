@@ -86,6 +86,9 @@ namespace UnityEngine
 
         /// <summary>The scene loads at the end of the next frame; progress is 0.9 a frame before that.</summary>
         public static AsyncOperation LoadLevelAsync(string name) { return Host.RequestLoadAsync(name); }
+
+        /// <summary>There is no player window here: the quit is logged.</summary>
+        public static void Quit() { Debug.Log("Application.Quit: the game quits"); }
     }
 
     public static class Gizmos
