@@ -24,7 +24,7 @@ while ((line = Console.ReadLine()) != null)
     if (answer != null) Console.WriteLine(answer);
     if (quit) break;
     Run(40);
-    if (WidgetManager.Instance.topofStack != top && WidgetManager.Instance.topofStack != null)
+    if (WidgetManager.Instance != null && WidgetManager.Instance.topofStack != top && WidgetManager.Instance.topofStack != null)
         Console.WriteLine("Widget on top: " + WidgetManager.Instance.topofStack.name);
     InfoWindowsCtrl prompt = UnityEngine.Object.FindObjectOfType<InfoWindowsCtrl>();
     if (prompt != null) Console.WriteLine("Prompt: " + prompt.infoText.text.Replace("\n", " ") + " (yes/no)");
