@@ -51,8 +51,9 @@ public class DailyBonusControl : MonoBehaviour
     {
         int old_year = PlayerPrefs.GetInt(NowDay, 0);
         // Only the day of the year is stored, so a claim on the same date a year later does not
-        // count as a new day.
-        if (DateTime.Now.DayOfYear != old_year)
+        // count as a new day. The day after a claim is counted once: a later check that day finds
+        // the claim flag already reset and changes nothing.
+        if (DateTime.Now.DayOfYear != old_year && (HasGot_NomalReward() || DateTime.Now.AddDays(-1).DayOfYear != old_year))
         {
             PlayerPrefs.SetInt(HasGotReward, 0);
             PlayerPrefs.SetInt(HasGotADsReward, 0);
@@ -162,8 +163,8 @@ public class DailyBonusControl : MonoBehaviour
     }
 
     /// <summary>
-    /// The claimed check happens now, not when the delay ends, so two calls within the delay can
-    /// both claim.
+    /// The claimed check happens now and again when the delay ends, so two calls within the delay
+    /// claim once.
     /// </summary>
     public void OnClickGetRewards_Delay(float delayTime)
     {
@@ -175,23 +176,23 @@ public class DailyBonusControl : MonoBehaviour
 
     void DelayOnClickGetRewards()
     {
-        GetRewards();
+        OnClickGetRewards();
     }
 
     /// <summary>
-    /// Flags and the date are saved only in the callback, after the item's animation ends, so a
-    /// second click during it can claim again.
+    /// The normal claim's flag and date are saved before the item's animation, so a second click
+    /// during it finds today claimed.
     /// </summary>
     public void GetRewards(bool nomalReward = true, bool watchAdsReward = false)
     {
         int dayNumber = PlayerPrefs.GetInt(DayNumber, -1);
         if (nomalReward)
         {
+            PlayerPrefs.SetInt(HasGotReward, 1);
+            PlayerPrefs.SetInt(NowDay, DateTime.Now.DayOfYear);
             this.dayList[dayNumber].GetNomalReward(() =>
             {
                 this.dayList[dayNumber].InvokeRewardEvent(nomalReward : true);
-                PlayerPrefs.SetInt(HasGotReward, 1);
-                PlayerPrefs.SetInt(NowDay, DateTime.Now.DayOfYear);
                 FreshDayState();
                 NotificationCenter.DefaultCenter.PostNotification (this , "FreshCheckState");
             });

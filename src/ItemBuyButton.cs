@@ -106,7 +106,8 @@ public class ItemBuyButton : MonoBehaviour
     public void OnClick(bool isClick = true)
     {
         Debug.LogError("onclickenter,isClick______" + isClick);
-        if (isClick)
+        // A car button holds carData only, so it has no item selection to change.
+        if (isClick && type != ItemType.car)
         {
 
             foreach (var item in thisTypeButtons)
@@ -243,6 +244,7 @@ public class ItemBuyButton : MonoBehaviour
         {
             color = Color.white * 0.5f;
             color.a = 1;
+            paintColor.color = color;
             paintColor.sprite = Resources.Load<Sprite>("Icon/" + data.icon);
             paintColor.SetNativeSize();
 
@@ -258,6 +260,7 @@ public class ItemBuyButton : MonoBehaviour
         {
             color = Color.white * 0.5f;
             color.a = 1;
+            paintColor.color = color;
         }
         color = Color.white * 0.5f;
         color.a = 1;

@@ -38,6 +38,7 @@ public class PagePoint1 : MonoBehaviour
                 Destroy(points[i].gameObject);
             }
         }
+        points.Clear();
         for (int i = 0; i < selector.maxPage; i++)
         {
             GameObject newobj = new GameObject();

@@ -46,14 +46,14 @@ public class RewardResponses : MonoBehaviour
 
                 if (needAnimate)
                 {
-                    // Each animation gets the running total so far, not just its own entry.
-                    StartCoroutine(DoAnim(DesiredMoneyList[a], realReward, 1f));
+                    // Each text counts up by its own amount after the multiplier.
+                    StartCoroutine(DoAnim(DesiredMoneyList[a], (int)((int.Parse(DesiredMoneyList[a].text)) * rewardMultiple), 1f));
                 }
                 else
                 {
-                    // Without animation the text is multiplied by 1+rewardMultiple, while the sum
-                    // above used rewardMultiple alone.
-                    DesiredMoneyList[a].text = ((int.Parse(DesiredMoneyList[a].text.ToString()))*(1 + rewardMultiple)).ToString();
+                    // Without animation the text is multiplied by 1+rewardMultiple at once, as the
+                    // animation adds its amount to it, and kept whole so it parses again.
+                    DesiredMoneyList[a].text = ((int)((int.Parse(DesiredMoneyList[a].text.ToString()))*(1 + rewardMultiple))).ToString();
                 }
             }
         }
@@ -105,8 +105,8 @@ public class RewardResponses : MonoBehaviour
     public IEnumerator DoAnim(Text numberText, int increaseNum, float time , System.Action callback = null)
     {
         float timer = 0;
-        // Counts up from the number shown at the start, reaching target +
-        // increaseNum*rewardMultiple when timer reaches time.
+        // Counts up from the number shown at the start, reaching target + increaseNum when timer
+        // reaches time; increaseNum already holds the multiplier.
         var target = int.Parse(numberText.text.ToString());
         // The loop runs one more frame after timer passes time; the clamp keeps the last value at
         // the final total.
@@ -115,8 +115,8 @@ public class RewardResponses : MonoBehaviour
             // Unscaled time keeps the count running even when the game is paused with timeScale 0.
             timer += Time.unscaledDeltaTime;
             float increaseLerp = Mathf.Clamp(timer / time, 0f, 1f);
-            numberText.text = (target + ((int)(increaseLerp * increaseNum * rewardMultiple))).ToString();
-            if (TargetText)
+            numberText.text = (target + ((int)(increaseLerp * increaseNum))).ToString();
+            if (TargetText && MoneyImage)
             {
                 // Lerping from the current position with a growing factor pulls the coin image
                 // faster as it nears the target.
@@ -126,7 +126,7 @@ public class RewardResponses : MonoBehaviour
                     ((timer / time))
                     );
             }
-            else
+            else if (MoneyImage)
             {
                 MoneyImage.transform.localScale = Vector3.Lerp(1 * Vector3.one , 1.5f * Vector3.one , timer / time);
             }

@@ -178,12 +178,12 @@ public class _SceneSelect : ZallalinComponent {
             needMoney.text = nowButton.needMoney;
             Debug.Log(nowButton.data.usd);
             // Only this exact usd text turns on the watch-ad unlock.
-            if (nowButton.data.usd == "Watch Ad To Unlock")
+            if (WatchADsReward != null && nowButton.data.usd == "Watch Ad To Unlock")
             {
                 Debug.Log(nowButton.data.usd == "Watch Ad To Unlock");
                 WatchADsReward.gameObject.SetActive(true);
             }
-            else
+            else if (WatchADsReward != null)
             {
                 WatchADsReward.gameObject.SetActive(false);
             }

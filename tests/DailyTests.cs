@@ -22,6 +22,7 @@ public class DailyTests : GameTest
     {
         PlayerPrefs.SetInt("DayNumber", 0);
         PlayerPrefs.SetInt("NowDay", DateTime.Now.AddDays(-1).DayOfYear);
+        PlayerPrefs.SetInt("HasGotReward", 1);
         DailyBonusControl c = Open();
         Assert.True(Day(c, 0).hasGotRewardShow.activeSelf);
         Assert.False(Day(c, 1).hasGotRewardShow.activeSelf);
@@ -40,13 +41,14 @@ public class DailyTests : GameTest
     public void DayRules()
     {
         DailyBonusControl c = Open();
-        Assert.Equal(0, PlayerPrefs.GetInt("DayNumber"));
         int today = DateTime.Now.DayOfYear;
         Func<int, int, DailyBonusControl.loopType, int> check = (day, last, loop) =>
         {
             PlayerPrefs.SetInt("DayNumber", day);
             PlayerPrefs.SetInt("NowDay", last);
+            PlayerPrefs.SetInt("HasGotReward", 1);
             c.dayLoop = loop;
+            c.CheckIsNewDay();
             c.CheckIsNewDay();
             return PlayerPrefs.GetInt("DayNumber");
         };
@@ -55,7 +57,6 @@ public class DailyTests : GameTest
         Assert.Equal(0, check(1, DateTime.Now.AddDays(-3).DayOfYear, DailyBonusControl.loopType.restart));
         Assert.Equal(0, check(2, yesterday, DailyBonusControl.loopType.restart));
         Assert.Equal(2, check(2, yesterday, DailyBonusControl.loopType.continueLastDay));
-        PlayerPrefs.SetInt("HasGotReward", 1);
         Assert.Equal(1, check(1, today, DailyBonusControl.loopType.restart));
         Assert.True(c.HasGot_NomalReward());
         DailyBonusExample example = Make("Example").AddComponent<DailyBonusExample>();
@@ -70,6 +71,7 @@ public class DailyTests : GameTest
     {
         DailyBonusControl c = Open();
         Recorder fresh = Recorder.Observe("FreshCheckState");
+        c.OnClickGetRewards_Delay(0.2f);
         c.OnClickGetRewards_Delay(0.2f);
         Frames(5);
         Assert.Equal(500, Money);
@@ -124,14 +126,17 @@ public class DailyTests : GameTest
         Assert.Equal(800, Money);
         Assert.True(r.MoneyImage.activeSelf);
         Frames(13);
-        Assert.Equal(new[] { "500", "650" }, r.DesiredMoneyList.Select(t => t.text));
-        Assert.Equal("600", r.TargetText.text);
+        Assert.Equal(new[] { "300", "150" }, r.DesiredMoneyList.Select(t => t.text));
+        Assert.Equal("300", r.TargetText.text);
         Assert.False(r.MoneyImage.activeSelf);
         Assert.False(g.activeSelf);
-        r.DesiredMoneyList.Clear();
         r.needAnimate = false;
+        r.rewardMultiple = 0.25f;
+        r.CoinReward(0);
+        Assert.Equal("187", r.DesiredMoneyList[1].text);
+        r.DesiredMoneyList.Clear();
         r.CoinReward(40);
-        Assert.Equal(840, Money);
+        Assert.Equal(952, Money);
     }
 
     [Fact]

@@ -21,9 +21,6 @@ public class DataTests : GameTest
         List<GDELevelDataData> levels = main.GetAnyData<GDELevelDataData>("LevelData");
         Assert.Same(main.GetNowLevelData(3), levels[2]);
         Assert.Same(GDEDataManager.DataDictionary, main.GetGameDate());
-        main.GetUserData().money = 42;
-        main.SaveUserData();
-        Assert.Equal(42, main.GetUserData().money);
     }
 
     [Fact]

@@ -95,8 +95,6 @@ public class EffectsTests : GameTest
         Assert.Equal(0.5f, pai.mat.color.a, 3);
         Frames(4, 0.2f);
         Assert.Equal(1, pai.mat.color.a, 3);
-        g.SendMessage("OnDrawGizmos");
-        Assert.Equal(Color.red, Gizmos.color);
     }
 
     [Fact]

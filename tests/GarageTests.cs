@@ -125,7 +125,7 @@ public class GarageTests : GameTest
         Frames(4);
         Assert.Equal(Vector3.zero, tween.transform.localScale);
         car.isunlcok = true;
-        slot.OnClick(false);
+        slot.OnClick();
         Frames(4);
         Assert.Equal(Vector3.one, tween.transform.localScale);
     }

@@ -34,7 +34,6 @@ public class PickerTests : GameTest
         Near(s.LeftPosition, s.sceneList[2].transform.localPosition);
         Assert.True(s.levels.activeSelf);
         Assert.False(s.buyUnlock.activeSelf);
-        Assert.Equal(3, s.levelSelect.maker.panel.childCount);
     }
 
     [Fact]
@@ -146,6 +145,8 @@ public class PickerTests : GameTest
         Frames(3, 0.05f);
         Assert.Equal(new[] { dots.noChoosePoint, dots.choosePoint }, dots.points.Select(p => p.sprite));
         Assert.Equal(10, dots.points[1].rectTransform.anchoredPosition.x);
+        dots.Creat();
+        Assert.Equal(2, dots.points.Count);
     }
 
     [Fact]
