@@ -33,7 +33,7 @@ public class CoinItem : OneDayItem
     public override void Int()
     {
         base.Int();
-        hasGotRewardShow.gameObject.SetActive(false);
+        hasGotRewardShow.SetActive(false);
         getRewardsAudio = this.gameObject.AddComponent<AudioSource>();
         getRewardsAudio.clip = sound;
         getRewardsAudio.loop = false;

@@ -7,7 +7,7 @@ public class DailyBonusExample : MonoBehaviour
     public int d;
     public void OnOpen()
     {
-        GameObject dailyNium = (GameObject)Instantiate(Resources.Load("DailyBonusCanvas"));
+        Instantiate(Resources.Load("DailyBonusCanvas"));
     }
 
     public void OneDayLater()

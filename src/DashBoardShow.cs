@@ -74,12 +74,12 @@ public class DashBoardShow : MonoBehaviour
     {
         foreach (var item in leftDirLights)
         {
-            item.enabled = flag == LightDirType.Left ? true : false;
+            item.enabled = flag == LightDirType.Left;
         }
 
         foreach (var item in rightDirLights)
         {
-            item.enabled = flag == LightDirType.Right ? true : false;
+            item.enabled = flag == LightDirType.Right;
         }
     }
 

@@ -54,7 +54,7 @@ public class ItemListCtrl : MonoBehaviour
             // reused or cloned, goes into the sibling list that is shared below.
             if (list.Count <= i)
             {
-                GameObject newobj = (Instantiate(copyobj)) as GameObject;
+                GameObject newobj = Instantiate(copyobj);
                 newobj.transform.SetParent(plane);
                 newobj.transform.localScale = Vector3.one;
                 newobj.SetActive(true);

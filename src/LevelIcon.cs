@@ -90,7 +90,7 @@ public class LevelIcon : MonoBehaviour
         {
             // The chosen level is stored in user data before the scene loads, so the game scene
             // can read which level to run.
-            Main.Sington().GetUserData().nowlevel = (level);
+            Main.Sington().GetUserData().nowlevel = level;
             Loading.LoadScene("ingame", "Loading", true);
             GoogleAnalyticsV4.instance.LogEvent("PlayLevel", "Level" + level, "money", 0);
         }

@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Collections;
 
 /// <summary>
 /// Parking zone that succeeds once the vehicle has been inside the centre trigger, touching no side
@@ -65,8 +64,6 @@ public class ParkArea : MonoBehaviour
                     // Clamps the time and latches success, so later frames return early and the
                     // completion fires once.
                     succeed = true;
-                    Hashtable table = new Hashtable();
-                    table.Add("fuck", gameObject);
                     if (bar)
                     {
                         Destroy(bar.gameObject);

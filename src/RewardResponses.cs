@@ -41,19 +41,19 @@ public class RewardResponses : MonoBehaviour
             for (int a = 0; a < DesiredMoneyList.Count; a++)
             {
                 // int.Parse throws if a text is not a whole number.
-                realReward = realReward + (int)((int.Parse(DesiredMoneyList[a].text)) * rewardMultiple);
+                realReward = realReward + (int)(int.Parse(DesiredMoneyList[a].text) * rewardMultiple);
                 Debug.Log("realReward:_______________________________________________________" + realReward);
 
                 if (needAnimate)
                 {
                     // Each text counts up by its own amount after the multiplier.
-                    StartCoroutine(DoAnim(DesiredMoneyList[a], (int)((int.Parse(DesiredMoneyList[a].text)) * rewardMultiple), 1f));
+                    StartCoroutine(DoAnim(DesiredMoneyList[a], (int)(int.Parse(DesiredMoneyList[a].text) * rewardMultiple), 1f));
                 }
                 else
                 {
                     // Without animation the text is multiplied by 1+rewardMultiple at once, as the
                     // animation adds its amount to it, and kept whole so it parses again.
-                    DesiredMoneyList[a].text = ((int)((int.Parse(DesiredMoneyList[a].text.ToString()))*(1 + rewardMultiple))).ToString();
+                    DesiredMoneyList[a].text = ((int)(int.Parse(DesiredMoneyList[a].text)*(1 + rewardMultiple))).ToString();
                 }
             }
         }
@@ -83,7 +83,7 @@ public class RewardResponses : MonoBehaviour
                 {
                     if (isCompleteDisactived)
                     {
-                         this.transform.gameObject.SetActive(false);
+                         gameObject.SetActive(false);
                     }
                 }));
             }
@@ -107,7 +107,7 @@ public class RewardResponses : MonoBehaviour
         float timer = 0;
         // Counts up from the number shown at the start, reaching target + increaseNum when timer
         // reaches time; increaseNum already holds the multiplier.
-        var target = int.Parse(numberText.text.ToString());
+        var target = int.Parse(numberText.text);
         // The loop runs one more frame after timer passes time; the clamp keeps the last value at
         // the final total.
         while (timer <= time)
@@ -123,12 +123,12 @@ public class RewardResponses : MonoBehaviour
                 MoneyImage.transform.GetComponent<RectTransform>().position = Vector2.Lerp(
                     MoneyImage.transform.GetComponent<RectTransform>().position, 
                     TargetText.rectTransform.position, 
-                    ((timer / time))
+                    timer / time
                     );
             }
             else if (MoneyImage)
             {
-                MoneyImage.transform.localScale = Vector3.Lerp(1 * Vector3.one , 1.5f * Vector3.one , timer / time);
+                MoneyImage.transform.localScale = Vector3.Lerp(Vector3.one , 1.5f * Vector3.one , timer / time);
             }
             yield return null;
         }
