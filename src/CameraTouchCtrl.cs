@@ -25,12 +25,12 @@ public class CameraTouchCtrl : MonoBehaviour
 
 
     void Update ( ) {
-        var tStartPos = ETCInput.GetAxis("TX"); var tStartPos2 = ETCInput.GetAxis("TY");
-        angle.y += tStartPos * speed * Time.deltaTime;
+        var touchX = ETCInput.GetAxis("TX"); var touchY = ETCInput.GetAxis("TY");
+        angle.y += touchX * speed * Time.deltaTime;
         // Turns the camera slowly at 3 degrees per second even with no touch, so it orbits on its
         // own.
         angle.y -= 3 * Time.deltaTime;
-        angle.x -= tStartPos2 * speed * Time.deltaTime;
+        angle.x -= touchY * speed * Time.deltaTime;
         // Pitch is held between 2 and 89 degrees, which keeps the camera above the ground and
         // short of looking straight down.
         if ( angle.x > 89f ) {

@@ -25,14 +25,14 @@ public class CoinItem : OneDayItem
     public UITween ADsRewardAnim;
     private void Awake()
     {
-        Int();
+        Init();
     }
     /// <summary>
     /// Called from Awake, so the audio source exists before any reward plays.
     /// </summary>
-    public override void Int()
+    public override void Init()
     {
-        base.Int();
+        base.Init();
         hasGotRewardShow.SetActive(false);
         getRewardsAudio = this.gameObject.AddComponent<AudioSource>();
         getRewardsAudio.clip = sound;

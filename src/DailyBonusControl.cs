@@ -49,11 +49,11 @@ public class DailyBonusControl : MonoBehaviour
     /// </summary>
     public void CheckIsNewDay()
     {
-        int old_year = PlayerPrefs.GetInt(NowDay, 0);
+        int old_day = PlayerPrefs.GetInt(NowDay, 0);
         // Only the day of the year is stored, so a claim on the same date a year later does not
         // count as a new day. The day after a claim is counted once: a later check that day finds
         // the claim flag already reset and changes nothing.
-        if (DateTime.Now.DayOfYear != old_year && (HasGot_NomalReward() || DateTime.Now.AddDays(-1).DayOfYear != old_year))
+        if (DateTime.Now.DayOfYear != old_day && (HasGot_NomalReward() || DateTime.Now.AddDays(-1).DayOfYear != old_day))
         {
             PlayerPrefs.SetInt(HasGotReward, 0);
             PlayerPrefs.SetInt(HasGotADsReward, 0);
@@ -80,7 +80,7 @@ public class DailyBonusControl : MonoBehaviour
                 dayNumber = 0;
                 PlayerPrefs.SetInt(DayNumber, dayNumber);
             }
-            else if (DateTime.Now.AddDays(-1).DayOfYear == old_year)
+            else if (DateTime.Now.AddDays(-1).DayOfYear == old_day)
             {
                 dayNumber++;
                 PlayerPrefs.SetInt(DayNumber, dayNumber);

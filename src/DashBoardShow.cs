@@ -70,16 +70,16 @@ public class DashBoardShow : MonoBehaviour
     /// <summary>
     /// Only one side is ever lit; Null turns both lists off.
     /// </summary>
-    private void turnDirLight(LightDirType flag)
+    private void turnDirLight(LightDirType dir)
     {
         foreach (var item in leftDirLights)
         {
-            item.enabled = flag == LightDirType.Left;
+            item.enabled = dir == LightDirType.Left;
         }
 
         foreach (var item in rightDirLights)
         {
-            item.enabled = flag == LightDirType.Right;
+            item.enabled = dir == LightDirType.Right;
         }
     }
 

@@ -61,16 +61,16 @@ public class ItemListCtrl : MonoBehaviour
                 list.Add(newobj);
             }
 
-            ItemBuyButton bcc = list[i].GetComponent<ItemBuyButton>();
-            buttons.Add(bcc);
-            bcc.LoadData(datas[i]);
+            ItemBuyButton button = list[i].GetComponent<ItemBuyButton>();
+            buttons.Add(button);
+            button.LoadData(datas[i]);
 
         }
         // Sibling lists are filled after all buttons exist, so each button sees the full set.
         for (int i = 0; i < datas.Count; i++)
         {
-            ItemBuyButton bcc = list[i].GetComponent<ItemBuyButton>();
-            bcc.thisTypeButtons.AddRange(buttons);
+            ItemBuyButton button = list[i].GetComponent<ItemBuyButton>();
+            button.thisTypeButtons.AddRange(buttons);
         }
     }
 }

@@ -24,7 +24,7 @@ public class LevelSelect : MonoBehaviour
         foreach(string key in all_key_list)
         {
             GDELevelDataData data;
-            Main.Sington().GetGameDate().TryGetCustom(key, out data);
+            Main.Sington().GetGameData().TryGetCustom(key, out data);
             // Only levels whose belongscene matches the player's current scene are listed.
             if(data.belongscene == Main.Sington().GetUserData().nowScene)
             {
@@ -37,7 +37,7 @@ public class LevelSelect : MonoBehaviour
         for (int i = 0; i < objs.Count; i++)
         {
             GDELevelDataData data;
-            Main.Sington().GetGameDate().TryGetCustom(key_list[i], out data);
+            Main.Sington().GetGameData().TryGetCustom(key_list[i], out data);
             // Takes the level number from the key after its first five characters, so "level12"
             // gives 12; any other key format makes int.Parse throw.
             objs[i].GetComponent<LevelIcon>().level = int.Parse(data.Key.Remove(0, 5));

@@ -35,7 +35,7 @@ public class Main : MonoBehaviour
         return ReturnDatas;
     }
 
-    public Dictionary<string, object> GetGameDate()
+    public Dictionary<string, object> GetGameData()
     {
         return GDEDataManager.DataDictionary;
     }
@@ -53,7 +53,7 @@ public class Main : MonoBehaviour
     public GDELevelDataData GetNowLevelData(int levelIndex)
     {
         GDELevelDataData data;
-        GetGameDate().TryGetCustom("level" + levelIndex, out data);
+        GetGameData().TryGetCustom("level" + levelIndex, out data);
         return data;
     }
 
@@ -61,7 +61,7 @@ public class Main : MonoBehaviour
     {
         // Fetches the user record from the dictionary on each call and caches it in the data
         // field.
-        GetGameDate().TryGetCustom("UserData", out data);
+        GetGameData().TryGetCustom("UserData", out data);
 
         return data;
     }

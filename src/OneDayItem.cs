@@ -10,7 +10,7 @@ public class OneDayItem : MonoBehaviour
     public UnityEvent watchADsReward;
 
 
-    public virtual void Int()
+    public virtual void Init()
     {
 
     }

@@ -35,33 +35,33 @@ public class PartyBus : MonoBehaviour
     /// <summary>
     /// First-person mode hides the rider and passenger meshes and shows the first-person objects.
     /// </summary>
-    public void SetFirstState(bool bol)
+    public void SetFirstState(bool firstView)
     {
         if (!target) 
         {
             target = gameObject.GetComponent<MotorDriverAnimator>();
         }
         // Meshes are toggled only when the state changes.
-        if (FirstViewShowOBJ.activeInHierarchy != bol)
+        if (FirstViewShowOBJ.activeInHierarchy != firstView)
         {
-            var sss = FirstViewHideOBJ.GetComponentsInChildren<SkinnedMeshRenderer>();
-            foreach (var item in sss)
+            var renderers = FirstViewHideOBJ.GetComponentsInChildren<SkinnedMeshRenderer>();
+            foreach (var item in renderers)
             {
-                item.enabled = !bol;
+                item.enabled = !firstView;
             }
             if (target.currentPassager)
             {
                 FirstViewHideOBJ2 = target.currentPassager.gameObject;
-                sss = FirstViewHideOBJ2.GetComponentsInChildren<SkinnedMeshRenderer>();
-                foreach (var item in sss)
+                renderers = FirstViewHideOBJ2.GetComponentsInChildren<SkinnedMeshRenderer>();
+                foreach (var item in renderers)
                 {
-                    item.enabled = !bol;
+                    item.enabled = !firstView;
                 }
             }
 
            
         }
-        FirstViewShowOBJ.SetActive(bol);
+        FirstViewShowOBJ.SetActive(firstView);
     }
 
     void Awake()
@@ -120,7 +120,7 @@ public class PartyBus : MonoBehaviour
 
     public void FreashPartyBusSurface()
     {
-        Dictionary<string, object> alldata = Main.Sington().GetGameDate();
+        Dictionary<string, object> alldata = Main.Sington().GetGameData();
 
         alldata.TryGetCustom(CarName, out cardata);
 

@@ -105,9 +105,9 @@ public class RewardResponses : MonoBehaviour
     public IEnumerator DoAnim(Text numberText, int increaseNum, float time , System.Action callback = null)
     {
         float timer = 0;
-        // Counts up from the number shown at the start, reaching target + increaseNum when timer
-        // reaches time; increaseNum already holds the multiplier.
-        var target = int.Parse(numberText.text);
+        // Counts up from the number shown at the start, reaching startNumber + increaseNum when
+        // timer reaches time; increaseNum already holds the multiplier.
+        var startNumber = int.Parse(numberText.text);
         // The loop runs one more frame after timer passes time; the clamp keeps the last value at
         // the final total.
         while (timer <= time)
@@ -115,7 +115,7 @@ public class RewardResponses : MonoBehaviour
             // Unscaled time keeps the count running even when the game is paused with timeScale 0.
             timer += Time.unscaledDeltaTime;
             float increaseLerp = Mathf.Clamp(timer / time, 0f, 1f);
-            numberText.text = (target + ((int)(increaseLerp * increaseNum))).ToString();
+            numberText.text = (startNumber + ((int)(increaseLerp * increaseNum))).ToString();
             if (TargetText && MoneyImage)
             {
                 // Lerping from the current position with a growing factor pulls the coin image

@@ -14,7 +14,7 @@ public class _SceneButton : MonoBehaviour
 
     public void LoadData(string key)
     {
-        Main.Sington().GetGameDate().TryGetCustom(key, out data);
+        Main.Sington().GetGameData().TryGetCustom(key, out data);
         needCoin = data.money.ToString();
         needMoney = data.usd;
     }

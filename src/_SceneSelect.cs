@@ -34,11 +34,11 @@ public class _SceneSelect : ZallalinComponent {
 
         if (WatchADsReward != null)
         {
-            WatchADsReward.finishWatchAdAction = SuccessFullyUpgradeCars;
+            WatchADsReward.finishWatchAdAction = UnlockSceneByAd;
             WatchADsReward.availableActionButton = OnClickWatchVideo;
         }
     }
-    void SuccessFullyUpgradeCars()
+    void UnlockSceneByAd()
     {
         nowButton.data.isunlcok = true;
         Main.Sington().GetUserData().nowScene = nowButton.data.Key;
@@ -108,21 +108,21 @@ public class _SceneSelect : ZallalinComponent {
         Main.Sington().GetUserData().nowScene = nowButton.data.Key;
         NotificationCenter.DefaultCenter.PostNotification(this.nowButton, "ChooseScene");
     }
-    void sceneButtonIndex(int importindex) {
+    void sceneButtonIndex(int index) {
         // Front is tested first, then left, then right. With 5 scenes and nowIndex 0: 0 is front,
         // 4 left, 1 right, 2 and 3 back. With only two scenes, left and right are the same index
         // and left wins.
-        if (importindex == (((nowIndex % sceneList.Count) + sceneList.Count) % sceneList.Count)) {
-            StartCoroutine(transformChange(sceneList[importindex].transform, FrontPosition, FrontScale, 0.5f));
+        if (index == (((nowIndex % sceneList.Count) + sceneList.Count) % sceneList.Count)) {
+            StartCoroutine(transformChange(sceneList[index].transform, FrontPosition, FrontScale, 0.5f));
         }
-        else if (importindex == ((((nowIndex -1) % sceneList.Count) + sceneList.Count) % sceneList.Count)) {
-            StartCoroutine(transformChange(sceneList[importindex].transform, LeftPosition, LeftScale, 0.5f));
+        else if (index == ((((nowIndex -1) % sceneList.Count) + sceneList.Count) % sceneList.Count)) {
+            StartCoroutine(transformChange(sceneList[index].transform, LeftPosition, LeftScale, 0.5f));
         }
-        else if (importindex == ((((nowIndex + 1) % sceneList.Count) + sceneList.Count) % sceneList.Count)){
-            StartCoroutine(transformChange(sceneList[importindex].transform, RightPosition, RightScale, 0.5f));
+        else if (index == ((((nowIndex + 1) % sceneList.Count) + sceneList.Count) % sceneList.Count)){
+            StartCoroutine(transformChange(sceneList[index].transform, RightPosition, RightScale, 0.5f));
         }
         else {
-            StartCoroutine(transformChange(sceneList[importindex].transform, BackPosition, BackScale, 0.5f));
+            StartCoroutine(transformChange(sceneList[index].transform, BackPosition, BackScale, 0.5f));
         }
     }
     IEnumerator transformChange(Transform trans, Vector3 pos, Vector3 scale, float duration) {

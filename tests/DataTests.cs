@@ -20,7 +20,7 @@ public class DataTests : GameTest
         Assert.Equal(new[] { "level1", "level2", "level3", "level4", "level5", "level6", "level7" }, main.GetKeysBySchema("LevelData"));
         List<GDELevelDataData> levels = main.GetAnyData<GDELevelDataData>("LevelData");
         Assert.Same(main.GetNowLevelData(3), levels[2]);
-        Assert.Same(GDEDataManager.DataDictionary, main.GetGameDate());
+        Assert.Same(GDEDataManager.DataDictionary, main.GetGameData());
     }
 
     [Fact]
@@ -52,7 +52,7 @@ public class DataTests : GameTest
     [Fact]
     public void RecordsAreSharedAndUnknownKeysGiveNothing()
     {
-        Dictionary<string, object> data = Main.Sington().GetGameDate();
+        Dictionary<string, object> data = Main.Sington().GetGameData();
         GDEItemData paint;
         Assert.True(data.TryGetCustom("paint2", out paint));
         paint.isunlcok = true;

@@ -36,7 +36,7 @@ public class GarageTests : GameTest
     static GDEItemData Item(string key)
     {
         GDEItemData item;
-        Main.Sington().GetGameDate().TryGetCustom(key, out item);
+        Main.Sington().GetGameData().TryGetCustom(key, out item);
         return item;
     }
 
@@ -120,7 +120,7 @@ public class GarageTests : GameTest
         ItemBuyButton slot = Make("Car").AddComponent<ItemBuyButton>();
         slot.type = ItemBuyButton.ItemType.car;
         GDECarData car;
-        Main.Sington().GetGameDate().TryGetCustom("car2", out car);
+        Main.Sington().GetGameData().TryGetCustom("car2", out car);
         slot.LoadData(car);
         Frames(4);
         Assert.Equal(Vector3.zero, tween.transform.localScale);
