@@ -13,10 +13,10 @@ public class DailyBonusExample : MonoBehaviour
     public void OneDayLater()
     {
         System.DateTime newD;
-        // Each call moves the stored day one further back, since d grows by one every time, so a
-        // new-day check finds a changed date.
+        // Each call moves the stored day one further back, since d grows by one every time, and
+        // marks it claimed, as a claim on that day would, so a new-day check counts a new day.
         newD = System.DateTime.Now.AddDays(-d++);
-        PlayerPrefs.SetInt("HasGotReward", 0);
+        PlayerPrefs.SetInt("HasGotReward", 1);
         PlayerPrefs.SetInt("NowDay", newD.DayOfYear);
         Debug.Log("OneDayLater");
     }

@@ -63,7 +63,8 @@ public class DailyTests : GameTest
         example.OneDayLater();
         example.OneDayLater();
         Assert.Equal(yesterday, PlayerPrefs.GetInt("NowDay"));
-        Assert.False(c.HasGot_NomalReward());
+        c.CheckIsNewDay();
+        Assert.Equal(2, PlayerPrefs.GetInt("DayNumber"));
     }
 
     [Fact]
